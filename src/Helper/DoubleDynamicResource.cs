@@ -1,0 +1,7 @@
+#pragma warning disable 1591
+namespace Ellemex.Framework.UXLibrary.Helper
+{
+    public class DoubleDynamicResource : DoubleDynamicResourceBase<object>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ellemex.Framework.UXLibrary.Skins
+{
+    public interface ITransformableSkin
+    {
+        void SetTransformation(IMediaColorTransformation ct);
+    }
+}
