@@ -168,7 +168,30 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
             }
 
             InternalHasButtons = InternalButtons.Count > 0;
+            FillButtonBar();
         }
+
+        /// <summary>
+        /// Puts the buttons into the template's PART_ButtonBar.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            buttonBar = GetTemplateChild("PART_ButtonBar") as Panel;
+            FillButtonBar();
+        }
+
+        void FillButtonBar()
+        {
+            if (buttonBar == null) return;
+            buttonBar.Children.Clear();
+            foreach (ButtonBase b in InternalButtons)
+            {
+                buttonBar.Children.Add(b);
+            }
+        }
+
+        Panel buttonBar;
 
         internal ObservableCollection<ButtonBase> InternalButtons
         {

@@ -36,6 +36,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
             lock(this)
             {
                 SkinnedResourceDictionary rd = GetSkinnedResourceDictionary();
+                PreviousSkin = rd.Skin;
                 rd.Skin = skin;
             }
         }
