@@ -9,7 +9,7 @@ namespace Ellemex.Framework.UXLibrary {
         private readonly string text;
 
         public StringImpl(string text) {
-            this.text = text;
+            this.text = text ?? string.Empty;
         }
 
         public override void Assign(FrameworkElement fe, DependencyProperty dp) {

@@ -29,6 +29,7 @@ namespace Elterix.UXLibrary.Tests
         [InlineData("[bx]")]
         [InlineData("[b=1]")]
         [InlineData("[url]x[/url]")]
+        [InlineData("[url=x [b]y[/b]")]
         [InlineData("[b")]
         [InlineData("plain [b]")]
         public void NoHandlerTakesWhatIsNoTag(string text)
@@ -69,7 +70,7 @@ namespace Elterix.UXLibrary.Tests
         {
             var buffer = new BbcodeBuffer("[b]x[/b]");
             var handlers = TagHandlers.GetDefaultHandlers(buffer);
-            // A handler that claims no tag of its own can't be added otherwise.
+            // AddHandler refuses a second handler for a tag, so it goes into the list directly.
             ((List<ITagHandler>)typeof(TagHandlers).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(handlers)).Add(new BoldHandler(buffer));
 

@@ -9,7 +9,7 @@ namespace Elterix.UXLibrary.Tests
         [Fact]
         public void ConvertsTheNamesWrittenInXaml()
         {
-            var buttons = new PredefinedButtonsConverter().ConvertFrom("Ok, Cancel");
+            var buttons = new PredefinedButtonsConverter().ConvertFrom("Ok, CANCEL");
 
             Assert.Equal(new[] { PredefinedButtonId.Ok, PredefinedButtonId.Cancel }, buttons);
         }

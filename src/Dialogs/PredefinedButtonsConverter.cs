@@ -27,11 +27,11 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
             }
             return text.Split(',').Select(name => name.Trim()).Select(name =>
             {
-                if (!Enum.IsDefined(typeof(PredefinedButtonId), name))
+                if (!Enum.GetNames(typeof(PredefinedButtonId)).Contains(name, StringComparer.OrdinalIgnoreCase))
                 {
                     throw new FormatException("`" + name + "' is not a predefined button");
                 }
-                return (PredefinedButtonId)Enum.Parse(typeof(PredefinedButtonId), name);
+                return (PredefinedButtonId)Enum.Parse(typeof(PredefinedButtonId), name, true);
             }).ToArray();
         }
     }

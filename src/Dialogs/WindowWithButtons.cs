@@ -177,6 +177,7 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
+            if (buttonBar != null) buttonBar.Children.Clear();
             buttonBar = GetTemplateChild("PART_ButtonBar") as Panel;
             FillButtonBar();
         }

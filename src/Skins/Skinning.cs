@@ -95,7 +95,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
             set
             {
                 VerifyAccess();
-                CurrentResources.Skin = value;
+                skins.SkinningMachine.ActivateSkin(value);
             }
         }
 

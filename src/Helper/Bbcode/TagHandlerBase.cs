@@ -9,6 +9,7 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 	/// </summary>
 	abstract class TagHandlerBase : ITagHandler
 	{
+		static readonly char[] Brackets = { '[', ']' };
 		readonly BbcodeBuffer inputStream;
 		readonly string name;
 		readonly bool takesArgument;
@@ -24,9 +25,11 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 
 		public bool CanHandle()
 		{
-			return takesArgument
-				? inputStream.StartsWith("[" + name + "=") && inputStream.Text.IndexOf(']', inputStream.Position) >= 0
-				: inputStream.StartsWith("[" + name + "]");
+			if (!takesArgument)
+				return inputStream.StartsWith("[" + name + "]");
+			// The argument runs to the next bracket, which must close the tag.
+			int end = inputStream.Text.IndexOfAny(Brackets, inputStream.Position + 1);
+			return inputStream.StartsWith("[" + name + "=") && end >= 0 && inputStream.Text[end] == ']';
 		}
 
 		public bool IsClosing()
