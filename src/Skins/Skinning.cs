@@ -186,12 +186,18 @@ namespace Ellemex.Framework.UXLibrary.Skins
         }
 
         /// <summary>
-        /// Adds a skin part provider to the UXLibrary.
+        /// Adds a skin part provider to the UXLibrary. Its part for the active skin is added at once.
         /// </summary>
         /// <param name="spp">The skin part provider to add.</param>
         public static void AddSkinPartProvider(ISkinPartProvider spp)
         {
             SkinPartProviders.Add(spp);
+            // The active skin's dictionary is merged dictionary zero; the next switch replaces it.
+            ISkinPart part = spp.GetSkinPart(ActiveSkin.Name);
+            if (part != null)
+            {
+                part.Add(CurrentResources.MergedDictionaries[0]);
+            }
         }
 
         /// <summary>
