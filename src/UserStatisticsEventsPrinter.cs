@@ -207,7 +207,7 @@ namespace Ellemex.Framework.UXLibrary {
                 shortType.Add(typeof(CheckBox), "ChB");
                 shortType.Add(typeof(ComboBox), "CB");
                 shortType.Add(typeof(ComboBoxItem), "CBI");
-                shortType.Add(typeof(TabControl), "TB");
+                shortType.Add(typeof(TabControl), "TC");
                 shortType.Add(typeof(ListBox), "LB");
                 shortType.Add(typeof(ListBoxItem), "LBI");
                 shortType.Add(typeof(Window), "W");

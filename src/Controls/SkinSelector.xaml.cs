@@ -4,8 +4,8 @@
  * subscribes on Skinning's dispatcher thread. If the control was built on another thread, it
  * subscribes a handler that re-posts each event to this control's own dispatcher. The
  * isInReactOnChange flag keeps a selection set by ReactOnChange from being sent back as a new
- * active skin. When the combo box loads, the current state is replayed once so the first selection
- * matches.
+ * active skin. When the combo box loads, the current state is replayed so the selection matches.
+ * Unloading the control detaches its handler and loading attaches it again.
  */
 using System;
 using System.Windows;
@@ -41,6 +41,29 @@ namespace Ellemex.Framework.UXLibrary.Controls
             this.InitializeComponent();
 
             PART_SkinSelection.Loaded += combobox_Loaded;
+            Loaded += (s, e) => SetSubscription(true);
+            Unloaded += (s, e) => SetSubscription(false);
+        }
+
+        /// <summary>
+        /// Takes the handler that the constructor attached off the static event when the selector
+        /// is unloaded, so a discarded selector is not kept alive, and attaches it again on load.
+        /// </summary>
+        void SetSubscription(bool subscribe)
+        {
+            EventHandler<SkinChangedEventArgs> handler = Skinning.CheckAccess()
+                ? (EventHandler<SkinChangedEventArgs>)Skinning_SkinChangedEvent
+                : Skinning_SkinChangedEvent_ToMarshal;
+            Action change = () =>
+            {
+                Skinning.SkinChangedEvent -= handler;
+                if (subscribe)
+                    Skinning.SkinChangedEvent += handler;
+            };
+            if (Skinning.CheckAccess())
+                change();
+            else
+                Skinning.Dispatcher.Invoke(change);
         }
 
         void Skinning_SkinChangedEvent(object sender, SkinChangedEventArgs e)

@@ -103,6 +103,9 @@ namespace Ellemex.Framework.UXLibrary.Controls
       DefaultStyleKeyProperty.OverrideMetadata(typeof(ToolWindow), new FrameworkPropertyMetadata(typeof(ToolWindow)));
 
       ToolWindowClose = new RoutedUICommand("ToolWindowClose", "Ellemex.Framework.UXLibrary.ToolWindow.CloseCommand", typeof(ToolWindow));
+
+      // Adding the event handler, which processes click on all header related buttons
+      EventManager.RegisterClassHandler(typeof(ToolWindow), ButtonBase.ClickEvent, new RoutedEventHandler(OnButtonClick));
     }
 
     public ToolWindow()
@@ -238,8 +241,6 @@ namespace Ellemex.Framework.UXLibrary.Controls
     {
       base.OnInitialized(e);
 
-      // Adding the event handler, which processes click on all header related buttons
-      EventManager.RegisterClassHandler(typeof(ToolWindow), ButtonBase.ClickEvent, new RoutedEventHandler(OnButtonClick));
       // Esc, through the key binding below, and any other source of ToolWindowClose go to DoClose.
       // ApplicationCommands.Close goes to DoCloseByMenu, which always reports BySystemMenu.
       CommandBindings.Add(new CommandBinding(ToolWindowClose, DoClose, CanClose));

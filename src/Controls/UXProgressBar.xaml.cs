@@ -63,20 +63,19 @@ namespace Ellemex.Framework.UXLibrary.Controls
         #region Thumbs calculations
 
         /// <summary>
-        /// For example, a Maximum of 100 with 10 thumbs gives 10 per thumb; Minimum is not part of
-        /// this.
+        /// For example, a range of 0 to 100 with 10 thumbs gives 10 per thumb.
         /// </summary>
         double ValuePerThumb
         {
-            get { return Maximum/NumberOfThumbs; }
+            get { return (Maximum - Minimum)/NumberOfThumbs; }
         }
 
         /// <summary>
-        /// Center value of thumb i: with 10 per thumb, thumb 2 gives 25.
+        /// Center value of thumb i: with a Minimum of 0 and 10 per thumb, thumb 2 gives 25.
         /// </summary>
         double ThumbValue(int i)
         {
-            return ValuePerThumb*(i + 0.5);
+            return Minimum + ValuePerThumb*(i + 0.5);
         }
 
         int NumberOfAnimatedThumbsForIndeterminate
@@ -119,6 +118,8 @@ namespace Ellemex.Framework.UXLibrary.Controls
         {
             if (IsIndeterminatePropertyDescriptor != null)
                 IsIndeterminatePropertyDescriptor.RemoveValueChanged(this, OnIsIndeterminateChanged);
+            // The endless animation would keep ticking after unload; OnLoaded starts it again.
+            StopIndeterminateAnimation();
         }
 
         void OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -200,10 +201,10 @@ namespace Ellemex.Framework.UXLibrary.Controls
 
         List<bool> CalculateIlluminationIndeterminateMode(double value)
         {
-            // Maps the 0 to 100 sweep onto Minimum to Maximum. Example with range 0 to 100, 10
+            // Maps the 0 to 100 sweep onto the width of the range. Example with range 0 to 100, 10
             // thumbs and a window of 3: 50 gives nMax 5+3=8 and nMin 5, so thumbs 6 to 8 light; 95
             // gives nMax 12, wrapped to 2, and nMin 9, so thumbs 0 to 2 light.
-            value = value/100*(Maximum - Minimum) + Minimum;
+            value = value/100*(Maximum - Minimum);
 
             int nMax = (int)(value/ValuePerThumb) + NumberOfAnimatedThumbsForIndeterminate;
             int nMin = nMax - NumberOfAnimatedThumbsForIndeterminate;

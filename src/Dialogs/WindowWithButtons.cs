@@ -228,7 +228,7 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
 
         void OnPredefinedButtonClick(object sender, RoutedEventArgs e)
         {
-            Button button = (Button)e.Source;
+            ButtonBase button = (ButtonBase)e.Source;
             PredefinedButtonId id = (PredefinedButtonId)button.Tag;
 
             RaisePredefinedButtonClickEvent(id);

@@ -87,6 +87,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
                 {
                     if (item is NamedFormatArgument)
                     {
+                        attachedArguments.Add(item);
                         AddLogicalChild(item);
                         AddVisualChild(item as NamedFormatArgument);
                         NamedFormatParamKeyDescriptor.AddValueChanged(item, OnArgumentChanged);
@@ -94,12 +95,15 @@ namespace Ellemex.Framework.UXLibrary.Helper
                     }
                 }
             }
-            if (e.OldItems != null)
+            // Clear raises Reset without old items, so the arguments attached so far are detached.
+            IList oldItems = e.Action == NotifyCollectionChangedAction.Reset ? attachedArguments.ToArray() : e.OldItems;
+            if (oldItems != null)
             {
-                foreach (object item in e.OldItems)
+                foreach (object item in oldItems)
                 {
                     if (item is NamedFormatArgument)
                     {
+                        attachedArguments.Remove(item);
                         NamedFormatParamValueDescriptor.RemoveValueChanged(item, OnArgumentChanged);
                         NamedFormatParamKeyDescriptor.RemoveValueChanged(item, OnArgumentChanged);
                         RemoveVisualChild(item as NamedFormatArgument);
@@ -109,6 +113,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
             }
             UpdateValue();
         }
+
+        private readonly List<object> attachedArguments = new List<object>();
 
         private void OnArgumentChanged(object sender, EventArgs e)
         {
@@ -124,7 +130,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
                 foreach (NamedFormatArgument arg in Arguments)
                 {
                     if (arg.Key != null)
-                        parameters.Add(arg.Key, arg.Value);
+                        parameters[arg.Key] = arg.Value;
                 }
 
                 Value = NamedFormat.TryNamedFormat(parameters, AllowForeignTags) ?? DefaultValue;

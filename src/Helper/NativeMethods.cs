@@ -82,5 +82,13 @@ namespace Ellemex.Framework.UXLibrary.Helper
                 ReleaseDC(IntPtr.Zero, hdc);
             }
         }
+
+        /// <summary>
+        /// Converts pixels at the screen's DPI to device-independent units (1/96 inch).
+        /// </summary>
+        internal static double ConvertPixelToDIU(double value)
+        {
+            return value * 96.0 / ConvertDIUtoPixel(96.0);
+        }
     }
 }

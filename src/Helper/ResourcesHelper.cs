@@ -108,7 +108,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
                     resource = rd[key];
                     break;
                 }
-                else if (key == keyInRd)
+                else if (key.Equals(keyInRd))
                 {
                     resource = rd[key];
                     break;
@@ -154,7 +154,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
                     resource = true;
                     break;
                 }
-                else if (key == keyInRd)
+                else if (key.Equals(keyInRd))
                 {
                     resource = true;
                     break;

@@ -51,6 +51,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
         public virtual IEventsFilter Clone()
         {
             TypeTextEventsFilter cloned = new TypeTextEventsFilter();
+            cloned.TypeFilter = this.TypeFilter;
+            cloned.EventTextFilter = (BlackWhiteNameTextEventsFilter)this.EventTextFilter.Clone();
 
             return cloned;
         }
@@ -114,6 +116,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
         public virtual IEventsFilter Clone()
         {
             TextTypeEventsFilter cloned = new TextTypeEventsFilter();
+            cloned.TypeFilter = this.TypeFilter;
+            cloned.EventTextFilter = (BlackWhiteNameTextEventsFilter)this.EventTextFilter.Clone();
 
             return cloned;
         }

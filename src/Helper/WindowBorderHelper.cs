@@ -69,6 +69,10 @@ namespace Ellemex.Framework.UXLibrary.Helper
 						throw new ArgumentException("Invalid ResizeMode");
 					}
 					fe.Cursor = resizeCursor;
+					// Taken off first, so a change from one edge to another leaves a single subscription.
+					fe.MouseLeftButtonDown -= new MouseButtonEventHandler(fe_MouseLeftButtonDown);
+					fe.MouseLeftButtonUp -= new MouseButtonEventHandler(fe_MouseLeftButtonUp);
+					fe.MouseMove -= new MouseEventHandler(fe_MouseMove);
 					fe.MouseLeftButtonDown += new MouseButtonEventHandler(fe_MouseLeftButtonDown);
 					fe.MouseLeftButtonUp += new MouseButtonEventHandler(fe_MouseLeftButtonUp);
 					fe.MouseMove += new MouseEventHandler(fe_MouseMove);
@@ -128,10 +132,11 @@ namespace Ellemex.Framework.UXLibrary.Helper
 				throw new ArgumentException("Invalid ResizeMode");
 			}
 			if (_popup != null) {
-				_popup.Width = rcNewRect.Width;
-				_popup.Height = rcNewRect.Height;
-				_popup.HorizontalOffset = rcNewRect.Left;
-				_popup.VerticalOffset = rcNewRect.Top;
+				// The popup's size and offsets are in device-independent units, the window rectangle in pixels.
+				_popup.Width = NativeMethods.ConvertPixelToDIU(rcNewRect.Width);
+				_popup.Height = NativeMethods.ConvertPixelToDIU(rcNewRect.Height);
+				_popup.HorizontalOffset = NativeMethods.ConvertPixelToDIU(rcNewRect.Left);
+				_popup.VerticalOffset = NativeMethods.ConvertPixelToDIU(rcNewRect.Top);
 			} else {
 				NativeMethods.MoveWindow(_hwnd, rcNewRect);
 			}
@@ -169,8 +174,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
 				if (_popup != null) {
 					_popupPlacement = _popup.Placement;
 					_popupOffset = new Point(_popup.HorizontalOffset, _popup.VerticalOffset);
-					_popup.VerticalOffset = _startRect.Top;
-					_popup.HorizontalOffset = _startRect.Left;
+					_popup.VerticalOffset = NativeMethods.ConvertPixelToDIU(_startRect.Top);
+					_popup.HorizontalOffset = NativeMethods.ConvertPixelToDIU(_startRect.Left);
 					_popup.Placement = PlacementMode.Absolute;
 				}
 			}

@@ -14,7 +14,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         public NamedResourceDictionary(string name)
         {
-            this.ObjectId = s_objectId++;
+            this.ObjectId = Interlocked.Increment(ref s_objectId) - 1;
             this.name = name;
             this.ThreadId = Thread.CurrentThread.ManagedThreadId;
         }

@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using Ellemex.Framework.Toolkit;
 using Ellemex.Framework.UXLibrary.Helper;
@@ -112,9 +113,13 @@ namespace Ellemex.Framework.UXLibrary.Skins
                 oldSkin.RemoveSelf(rd);
 
                 // The tables are updated only after the dictionary itself has changed; the current
-                // table is the one GetCurrentSkin consults.
-                SetWeakDictValue(previouslySetSkins, rd, oldSkin);
-                SetWeakDictValue(currentlySetSkins, rd, newSkin); // is the real skin!
+                // table is the one GetCurrentSkin consults. The tables are shared by all instances,
+                // so they are written under the same static lock that GetCurrentSkin reads under.
+                lock (currentlySetSkins)
+                {
+                    SetWeakDictValue(previouslySetSkins, rd, oldSkin);
+                    SetWeakDictValue(currentlySetSkins, rd, newSkin); // is the real skin!
+                }
             }
         }
 
@@ -238,6 +243,12 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
             if (!wasSet)
             {
+                // Entries whose dictionary has been collected are dropped first, so the table keeps
+                // only live dictionaries.
+                foreach (var dead in dict.Keys.Where(k => !k.IsAlive).ToList())
+                {
+                    dict.Remove(dead);
+                }
                 // A new weak key is added only when no live entry targets this dictionary, so the
                 // function never creates a second entry for the same dictionary.
                 dict[new WeakReference(key)] = newVal;
