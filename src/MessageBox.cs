@@ -225,13 +225,13 @@ namespace Ellemex.Framework.UXLibrary {
             };
 
             if (this.UserButtons != null) {
-                foreach (var sb in this.UserButtons) {
-                    messageBoxWindow.Buttons.Add(sb);
+                foreach (var userButton in this.UserButtons) {
+                    messageBoxWindow.Buttons.Add(userButton);
                 }
             }
 
             if (this.Content != null) {
-                messageBoxWindow.ContentContainer.Children.Add((UIElement)this.Content.Content);
+                messageBoxWindow.ContentContainer.Children.Add(this.Content.Content);
                 foreach (var fe in this.Content.AuxilliaryElements) {
                     messageBoxWindow.ContentContainer.Children.Add(fe);
                 }

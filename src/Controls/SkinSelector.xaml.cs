@@ -105,21 +105,21 @@ namespace Ellemex.Framework.UXLibrary.Controls
             if (isInReactOnChange == false)
             {
                 var selectionChangedArgs = e as SelectionChangedEventArgs;
-                var i = selectionChangedArgs.AddedItems;
-                if (i.Count > 0)
+                var addedItems = selectionChangedArgs.AddedItems;
+                if (addedItems.Count > 0)
                 {
                     // An added item that is not an ISkinInfo gives null, and that null is still
                     // assigned as the active skin.
-                    ISkinInfo selectedStyle = i[0] as ISkinInfo;
+                    ISkinInfo selectedSkin = addedItems[0] as ISkinInfo;
 
                     // force application of the style
                     if (Skinning.Dispatcher.CheckAccess())
                     {
-                        Skinning.ActiveSkin = selectedStyle;
+                        Skinning.ActiveSkin = selectedSkin;
                     }
                     else
                     {
-                        Skinning.Dispatcher.BeginInvoke(new Action(() => Skinning.ActiveSkin = selectedStyle));
+                        Skinning.Dispatcher.BeginInvoke(new Action(() => Skinning.ActiveSkin = selectedSkin));
                     }
                 }
             }
@@ -139,9 +139,9 @@ namespace Ellemex.Framework.UXLibrary.Controls
 
         private static void OnComboBoxStyleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var skinSelection = d as SkinSelector;
-            if (skinSelection != null)
-                skinSelection.PART_SkinSelection.Style = e.NewValue as Style;
+            var skinSelector = d as SkinSelector;
+            if (skinSelector != null)
+                skinSelector.PART_SkinSelection.Style = e.NewValue as Style;
         }
 
         private void combobox_Loaded(object sender, RoutedEventArgs e)

@@ -280,9 +280,9 @@ namespace Ellemex.Framework.UXLibrary.Controls
 
             // One sweep takes ActualWidth / (78.75 × Speed) seconds: a width of 315 at Speed 1
             // gives 4 seconds, so wider bars sweep for longer.
-            double delay = ActualWidth / (78.75 * Speed);
+            double sweepSeconds = ActualWidth / (78.75 * Speed);
 
-            var da = new DoubleAnimation(100, TimeSpan.FromSeconds(delay))
+            var da = new DoubleAnimation(100, TimeSpan.FromSeconds(sweepSeconds))
                          {
                              RepeatBehavior = RepeatBehavior.Forever
                          };
@@ -362,20 +362,20 @@ namespace Ellemex.Framework.UXLibrary.Controls
 
             double thumbSize = thumbWidth + 2 * margin;
 
-            int numberOfThumbs = NumberOfThumbs;
+            int oldNumberOfThumbs = NumberOfThumbs;
             // Cast truncates, so part of a slot left over at the end stays empty.
             NumberOfThumbs = (int)(containerWidth / thumbSize);
 
             // Existing thumbs are only resized when the height changed; a width-only change just
             // adds or removes thumbs.
-            bool cotainerArranged = containerHeightCache != containerHeight;
+            bool containerHeightChanged = containerHeightCache != containerHeight;
             containerHeightCache = containerHeight;
             //=================== Add or remove thumbs ========================
-            if (numberOfThumbs < NumberOfThumbs)
+            if (oldNumberOfThumbs < NumberOfThumbs)
             {
                 // New thumbs are appended with names going on from the old count, so a name's
                 // index always matches the thumb's position.
-                for (int i = numberOfThumbs; i < NumberOfThumbs; i++)
+                for (int i = oldNumberOfThumbs; i < NumberOfThumbs; i++)
                 {
                     var pbi = new ProgressBarIndicator()
                                   {
@@ -392,15 +392,15 @@ namespace Ellemex.Framework.UXLibrary.Controls
             }
             else
             {
-                if (numberOfThumbs > NumberOfThumbs)
+                if (oldNumberOfThumbs > NumberOfThumbs)
                 {
                     // Removes from the end, which keeps the names and positions of the remaining
                     // thumbs.
-                    track.Children.RemoveRange(NumberOfThumbs, numberOfThumbs - NumberOfThumbs);
+                    track.Children.RemoveRange(NumberOfThumbs, oldNumberOfThumbs - NumberOfThumbs);
                 }
             }
             //=================== Resize thumbs if needed ==================
-            if (cotainerArranged)
+            if (containerHeightChanged)
             {
                 for (int i = 0; i < NumberOfThumbs; i++)
                 {

@@ -84,7 +84,7 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
         /// </summary>
         public object HintText
         {
-            get { return (object)this.GetValue(HintTextProperty); }
+            get { return this.GetValue(HintTextProperty); }
             set { this.SetValue(HintTextProperty, value); }
         }
 
@@ -209,20 +209,20 @@ namespace Ellemex.Framework.UXLibrary.Dialogs
         IEnumerable<ButtonBase> CreateDefaultButtons()
         {
             if (PredefinedButtons == null) yield break;
-            foreach (PredefinedButtonId b in PredefinedButtons)
+            foreach (PredefinedButtonId id in PredefinedButtons)
             {
-                Button nb = new Button()
+                Button button = new Button()
                 {
-                    Tag = b,
-                    IsDefault = b == DefaultPredefinedButton,
-                    IsCancel = b == PredefinedButtonId.Cancel
+                    Tag = id,
+                    IsDefault = id == DefaultPredefinedButton,
+                    IsCancel = id == PredefinedButtonId.Cancel
                 };
 
-                nb.Click += new RoutedEventHandler(OnPredefinedButtonClick);
+                button.Click += new RoutedEventHandler(OnPredefinedButtonClick);
 
-                nb.SetResourceReference(ContentProperty, defaultButtonTexts[b]);
+                button.SetResourceReference(ContentProperty, defaultButtonTexts[id]);
 
-                yield return nb;
+                yield return button;
             }
         }
 

@@ -7,8 +7,8 @@ namespace Ellemex.Framework.UXLibrary.Dialogs.NeverShowThisAgainImpl
         private Func<PredefinedButtonId?> GetChoice;
         private Action<PredefinedButtonId?> SetChoice;
 
-        public FromCallbacksEx(Func<bool> getAllow, Action<bool> setAllow, Func<PredefinedButtonId?> getChoice, Action<PredefinedButtonId?> setChoice)
-            : base(getAllow, setAllow)
+        public FromCallbacksEx(Func<bool> getSuppress, Action<bool> setSuppress, Func<PredefinedButtonId?> getChoice, Action<PredefinedButtonId?> setChoice)
+            : base(getSuppress, setSuppress)
         {
             if (getChoice == null)
                 throw new ArgumentNullException("getChoice");

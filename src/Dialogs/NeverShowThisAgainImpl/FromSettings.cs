@@ -16,10 +16,10 @@ namespace Ellemex.Framework.UXLibrary.Dialogs.NeverShowThisAgainImpl
             Settings = settings;
             SuppressProperty = suppressProperty;
 
-            CheckAllow();
+            CheckSuppressProperty();
         }
 
-        private void CheckAllow()
+        private void CheckSuppressProperty()
         {
             object v = Settings[SuppressProperty];
             if (v == null || v.GetType() != typeof(bool))

@@ -7,8 +7,8 @@ namespace Ellemex.Framework.UXLibrary.Dialogs.NeverShowThisAgainImpl
     {
         string ChoiceProperty;
 
-        public FromSettingsEx(SettingsBase settings, string allowProperty, string choiceProperty)
-            : base(settings, allowProperty)
+        public FromSettingsEx(SettingsBase settings, string suppressProperty, string choiceProperty)
+            : base(settings, suppressProperty)
         {
             if (choiceProperty == null) throw new ArgumentNullException("choiceProperty");
 
@@ -24,7 +24,7 @@ namespace Ellemex.Framework.UXLibrary.Dialogs.NeverShowThisAgainImpl
             if (v != null && v.GetType() != typeof(PredefinedButtonId))
             {
                 throw new SettingsPropertyWrongTypeException(
-                    "`" + ChoiceProperty + "' setting is not a \"MessageBoxButtonId?\"");
+                    "`" + ChoiceProperty + "' setting is not a \"PredefinedButtonId?\"");
             }
         }
 
