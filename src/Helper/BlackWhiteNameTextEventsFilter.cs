@@ -11,8 +11,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
   {
     public bool Allow(RoutedEvent e)
     {
-      string eventName = e.Name;
-      return base.Allow(eventName);
+      return base.Allow(e.Name);
     }
 
     public bool Allow(object sender, RoutedEventArgs e)

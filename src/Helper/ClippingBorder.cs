@@ -33,7 +33,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
 
         private void RecalculateClip(object o, EventArgs args)
         {
-            var rect = RenderSize;
+            var size = RenderSize;
 
             var streamGeometry = new StreamGeometry();
             using (StreamGeometryContext context = streamGeometry.Open())
@@ -43,14 +43,14 @@ namespace Ellemex.Framework.UXLibrary.Helper
                 // with radius 10 goes (0,10), (0,40), arc to (10,50), (90,50), arc to (100,40),
                 // (100,10), arc to (90,0), (10,0), then an arc back to (0,10).
                 context.BeginFigure(new Point(0, CornerRadius.TopLeft), isFilled: true, isClosed: true);
-                context.LineTo(new Point(0, rect.Height - CornerRadius.BottomLeft), isStroked: true, isSmoothJoin: false);
+                context.LineTo(new Point(0, size.Height - CornerRadius.BottomLeft), isStroked: true, isSmoothJoin: false);
                 // Each arc's width and height equal its radius, so the 45 degree rotation has no
                 // visible effect on the circle.
-                context.ArcTo(new Point(CornerRadius.BottomLeft, rect.Height), new Size(CornerRadius.BottomLeft, CornerRadius.BottomLeft), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
-                context.LineTo(new Point(rect.Width - CornerRadius.BottomRight, rect.Height), isStroked: true, isSmoothJoin: false);
-                context.ArcTo(new Point(rect.Width, rect.Height - CornerRadius.BottomRight), new Size(CornerRadius.BottomRight, CornerRadius.BottomRight), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
-                context.LineTo(new Point(rect.Width, CornerRadius.TopRight), isStroked: true, isSmoothJoin: false);
-                context.ArcTo(new Point(rect.Width - CornerRadius.TopRight, 0), new Size(CornerRadius.TopRight, CornerRadius.TopRight), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
+                context.ArcTo(new Point(CornerRadius.BottomLeft, size.Height), new Size(CornerRadius.BottomLeft, CornerRadius.BottomLeft), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
+                context.LineTo(new Point(size.Width - CornerRadius.BottomRight, size.Height), isStroked: true, isSmoothJoin: false);
+                context.ArcTo(new Point(size.Width, size.Height - CornerRadius.BottomRight), new Size(CornerRadius.BottomRight, CornerRadius.BottomRight), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
+                context.LineTo(new Point(size.Width, CornerRadius.TopRight), isStroked: true, isSmoothJoin: false);
+                context.ArcTo(new Point(size.Width - CornerRadius.TopRight, 0), new Size(CornerRadius.TopRight, CornerRadius.TopRight), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
                 context.LineTo(new Point(CornerRadius.TopLeft, 0), isStroked: true, isSmoothJoin: false);
                 context.ArcTo(new Point(0, CornerRadius.TopLeft), new Size(CornerRadius.TopLeft, CornerRadius.TopLeft), 45, isLargeArc: false, sweepDirection: SweepDirection.Counterclockwise, isStroked: true, isSmoothJoin: false);
             }

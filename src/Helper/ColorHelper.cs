@@ -15,9 +15,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
         {
             // The product is truncated toward zero before clamping. For example, 200 × 1.5 = 300
             // becomes 255, 101 × 0.5 = 50.5 becomes 50, and a negative factor gives 0.
-            Int32 newValue = (Int32)((float)rgb * factor);
-            byte result = (byte)(newValue > 255 ? 255 : newValue < 0 ? 0 : newValue);
-            return result;
+            Int32 newValue = (Int32)(rgb * factor);
+            return (byte)(newValue > 255 ? 255 : newValue < 0 ? 0 : newValue);
         }
 
         internal static Color Brighten(Color start, double factor)

@@ -23,7 +23,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
 			char saved = empty;
 			var accum = new CornerRadius();
 			var one = new CornerRadius(1);
-			CornerRadius none = new CornerRadius(-1);
+			CornerRadius minusOne = new CornerRadius(-1);
 			char last = empty;
 			bool zero = false;
 			foreach (var c in param) {
@@ -40,7 +40,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
 					} else if (tr == '-') {
 						if (last == empty)
 							throw new ArgumentException("no last action found", "parameter");
-						ok = Modify(ref accum, last, none);
+						ok = Modify(ref accum, last, minusOne);
 					} else {
 						last = tr;
 						if (!zero)

@@ -11,8 +11,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
 		{
 			if (value == null)
 				return null;
-			var t = (Thickness)value;
-			var orig = t;
+			var orig = (Thickness)value;
 			var param = (string)parameter ?? "$";
 			var accum = new Thickness();
 			int sign = 1;

@@ -11,8 +11,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
         {
             StringBuilder sb = new StringBuilder();
             AppendString(rd, sb, 0);
-            string result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
         private static bool ShallLog(System.Windows.ResourceDictionary rd)
         {
@@ -34,17 +33,17 @@ namespace Ellemex.Framework.UXLibrary.Helper
             sb.Append(shift);
             sb.Append('(');
             sb.Append(level);
-            Skins.NamedResourceDictionary rdName = rd as Skins.NamedResourceDictionary;
-            if (rdName != null && !string.IsNullOrEmpty(rdName.Name))
-                sb.Append(rdName.Name);
+            Skins.NamedResourceDictionary namedRd = rd as Skins.NamedResourceDictionary;
+            if (namedRd != null && !string.IsNullOrEmpty(namedRd.Name))
+                sb.Append(namedRd.Name);
             else if (rd.Source != null && rd.Source.IsAbsoluteUri)
                 sb.Append(rd.Source.Segments[rd.Source.Segments.Length - 1]);
             else if (rd.Source != null)
                 sb.Append(rd.Source.ToString());
             else
                 sb.Append("no uri");
-            if (rdName != null && string.IsNullOrEmpty(rdName.Name))
-                sb.Append(rdName.Name);
+            if (namedRd != null && string.IsNullOrEmpty(namedRd.Name))
+                sb.Append(namedRd.Name);
 
             level++;
             foreach (System.Windows.ResourceDictionary child in rd.MergedDictionaries)
@@ -146,21 +145,21 @@ namespace Ellemex.Framework.UXLibrary.Helper
 
         public static bool ContainsResourceDirectly(this System.Windows.ResourceDictionary rd, object key)
         {
-            bool resource = false;
+            bool found = false;
             foreach (object keyInRd in rd.Keys)
             {
                 if (key.GetType() == typeof(string) && keyInRd.GetType() == typeof(string) && (string)key == (string)keyInRd)
                 {
-                    resource = true;
+                    found = true;
                     break;
                 }
                 else if (key.Equals(keyInRd))
                 {
-                    resource = true;
+                    found = true;
                     break;
                 }
             }
-            return resource;
+            return found;
         }
 
         public static bool ContainsResource(this System.Windows.ResourceDictionary rd,
@@ -170,8 +169,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
             if (rd == null)
                 return false;
 
-            bool resource = ContainsResourceDirectly(rd, key);
-            if (resource)
+            bool found = ContainsResourceDirectly(rd, key);
+            if (found)
             {
                 containingRD = rd;
             }
@@ -181,25 +180,25 @@ namespace Ellemex.Framework.UXLibrary.Helper
                 {
                     if (rd.MergedDictionaries[i] != null)
                     {
-                        resource = ContainsResource(rd.MergedDictionaries[i], key, out containingRD);
-                        if (resource)
+                        found = ContainsResource(rd.MergedDictionaries[i], key, out containingRD);
+                        if (found)
                             break;
                     }
                 }
             }
-            return resource;
+            return found;
         }
 
         public static void FreezeDirectly(this System.Windows.ResourceDictionary rd)
         {
             foreach (System.Collections.DictionaryEntry de in rd)
             {
-                System.Windows.Freezable freez = de.Value as System.Windows.Freezable;
-                if (freez != null)
+                System.Windows.Freezable freezable = de.Value as System.Windows.Freezable;
+                if (freezable != null)
                 {
-                    if (freez.CanFreeze)
+                    if (freezable.CanFreeze)
                     {
-                        freez.Freeze();
+                        freezable.Freeze();
                     }
                     else
                     {

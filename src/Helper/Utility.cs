@@ -256,12 +256,12 @@ namespace Ellemex.Framework.UXLibrary.Helper
         public void Log(Object sender, RoutedEventArgs evt)
         {
             StringBuilder data;
-            UIEventId enventId = this.Printer.Print(sender, evt, out data);
+            UIEventId eventId = this.Printer.Print(sender, evt, out data);
             string strdata = data.ToString();
 
             if (this.Filter == null || this.Filter.Allow(strdata))
             {
-                Log(enventId, strdata);
+                Log(eventId, strdata);
             }
         }
 
@@ -438,16 +438,12 @@ namespace Ellemex.Framework.UXLibrary.Helper
 
         private static bool Allow(RoutedEvent e)
         {
-            bool result = current.Filter == null || (current.Filter.Allow(e));
-
-            return result;
+            return current.Filter == null || (current.Filter.Allow(e));
         }
 
         private static bool Allow(Object sender, RoutedEventArgs e)
         {
-            bool result = current.Filter == null || (current.Filter.Allow(sender, e));
-
-            return result;
+            return current.Filter == null || (current.Filter.Allow(sender, e));
         }
 
         #endregion
@@ -873,9 +869,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
     {
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            System.Windows.Visibility visibility = (System.Boolean)value ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
-
-            return visibility;
+            return (System.Boolean)value ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
         }
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -891,9 +885,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
     {
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            System.Windows.Visibility visibility = (System.Boolean)value ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
-
-            return visibility;
+            return (System.Boolean)value ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -909,9 +901,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
     {
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            System.Windows.Visibility visibility = (value == null) ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
-
-            return visibility;
+            return (value == null) ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
         }
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
@@ -927,9 +917,8 @@ namespace Ellemex.Framework.UXLibrary.Helper
                              object parameter, System.Globalization.CultureInfo culture)
         {
             string s = value as string;
-            Visibility result = string.IsNullOrEmpty(s)
+            return string.IsNullOrEmpty(s)
                ? Visibility.Collapsed : Visibility.Visible;
-            return result;
         }
 
         public object ConvertBack(object value, Type targetType,

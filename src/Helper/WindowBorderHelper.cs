@@ -86,7 +86,7 @@ namespace Ellemex.Framework.UXLibrary.Helper
 				return;
 			Point cursorPos = NativeMethods.GetCursorPos();
 			Rect rect = NativeMethods.GetWindowRect(_hwnd);
-			Point pt2 = new Point((double)(cursorPos.X - rect.Left), (double)(cursorPos.Y - rect.Top));
+			Point cursorInWindow = new Point(cursorPos.X - rect.Left, cursorPos.Y - rect.Top);
 			double minimumWidth = 100.0, minimumHeight = 100.0;
 			var feFrom = sender as FrameworkElement;
 			if (feFrom != null) {
@@ -97,36 +97,36 @@ namespace Ellemex.Framework.UXLibrary.Helper
 				}
 			}
 
-			var right = Math.Max(minimumWidth, pt2.X + _startRect.Width - _offset.X);
-			var bottom = Math.Max(minimumHeight, pt2.Y + _startRect.Height - _offset.Y);
-			var left = Math.Max(minimumWidth, _startRect.Right - (cursorPos.X - _offset.X));
-			var top = Math.Max(minimumHeight, _startRect.Bottom - (cursorPos.Y - _offset.Y));
+			var eastWidth = Math.Max(minimumWidth, cursorInWindow.X + _startRect.Width - _offset.X);
+			var southHeight = Math.Max(minimumHeight, cursorInWindow.Y + _startRect.Height - _offset.Y);
+			var westWidth = Math.Max(minimumWidth, _startRect.Right - (cursorPos.X - _offset.X));
+			var northHeight = Math.Max(minimumHeight, _startRect.Bottom - (cursorPos.Y - _offset.Y));
 
 			Rect rcNewRect;
 			switch (GetResizeMode((DependencyObject)sender)) {
 			case WindowBorderResizeMode.West:
-				rcNewRect = new Rect(_startRect.Right - left, rect.Y, left, rect.Height);
+				rcNewRect = new Rect(_startRect.Right - westWidth, rect.Y, westWidth, rect.Height);
 				break;
 			case WindowBorderResizeMode.East:
-				rcNewRect = new Rect(rect.Left, rect.Top, right, rect.Height);
+				rcNewRect = new Rect(rect.Left, rect.Top, eastWidth, rect.Height);
 				break;
 			case WindowBorderResizeMode.North:
-				rcNewRect = new Rect(rect.Left, _startRect.Bottom - top, rect.Width, top);
+				rcNewRect = new Rect(rect.Left, _startRect.Bottom - northHeight, rect.Width, northHeight);
 				break;
 			case WindowBorderResizeMode.South:
-				rcNewRect = new Rect(rect.Left, rect.Top, rect.Width, bottom);
+				rcNewRect = new Rect(rect.Left, rect.Top, rect.Width, southHeight);
 				break;
 			case WindowBorderResizeMode.WestNorth:
-				rcNewRect = new Rect(_startRect.Right - left, _startRect.Bottom - top, left, top);
+				rcNewRect = new Rect(_startRect.Right - westWidth, _startRect.Bottom - northHeight, westWidth, northHeight);
 				break;
 			case WindowBorderResizeMode.EastSouth:
-				rcNewRect = new Rect(rect.Left, rect.Top, right, bottom);
+				rcNewRect = new Rect(rect.Left, rect.Top, eastWidth, southHeight);
 				break;
 			case WindowBorderResizeMode.WestSouth:
-				rcNewRect = new Rect(_startRect.Right - left, rect.Top, left, bottom);
+				rcNewRect = new Rect(_startRect.Right - westWidth, rect.Top, westWidth, southHeight);
 				break;
 			case WindowBorderResizeMode.EastNorth:
-				rcNewRect = new Rect(rect.Left, _startRect.Bottom - top, right, top);
+				rcNewRect = new Rect(rect.Left, _startRect.Bottom - northHeight, eastWidth, northHeight);
 				break;
 			default:
 				throw new ArgumentException("Invalid ResizeMode");

@@ -8,10 +8,9 @@ namespace Ellemex.Framework.UXLibrary.Helper
 	{
 		public static void FindVisualChildren(DependencyObject parent, string theName, List<object> result)
 		{
-			var root = parent;
-			var count = VisualTreeHelper.GetChildrenCount(root);
+			var count = VisualTreeHelper.GetChildrenCount(parent);
 			for (int i = 0; i < count; i++) {
-				var current = VisualTreeHelper.GetChild(root, i);
+				var current = VisualTreeHelper.GetChild(parent, i);
                 FrameworkElement fe = current as FrameworkElement;
 				if (fe != null && fe.Name == theName)
 					result.Add(fe);
