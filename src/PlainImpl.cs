@@ -14,6 +14,6 @@ namespace Ellemex.Framework.UXLibrary {
 
         public abstract IEnumerable<FrameworkElement> AuxilliaryElements { get; }
 
-        public TextBlock Content { get { TextBlock b = new TextBlock { TextWrapping = TextWrapping.Wrap }; Assign(b, TextBlock.TextProperty); return b; } }
+        public TextBlock Content { get { TextBlock textBlock = new TextBlock { TextWrapping = TextWrapping.Wrap }; Assign(textBlock, TextBlock.TextProperty); return textBlock; } }
     }
 }

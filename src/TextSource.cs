@@ -90,12 +90,12 @@ namespace Ellemex.Framework.UXLibrary {
         public BbcodeImpl(IPlainTextSource source) {
             Source = source;
             textBlock = new TextBlock { TextWrapping = TextWrapping.Wrap };
-            textBlock.Loaded += (b, c) => {
+            textBlock.Loaded += (sender, e) => {
                 OnTbTagChanged(textBlock, new EventArgs());
                 dpd.AddValueChanged(textBlock, OnTbTagChanged);
             };
 
-            textBlock.Unloaded += (b, c) => {
+            textBlock.Unloaded += (sender, e) => {
                 dpd.RemoveValueChanged(textBlock, OnTbTagChanged);
             };
             source.Assign(textBlock, FrameworkElement.TagProperty);

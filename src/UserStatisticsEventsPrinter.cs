@@ -25,7 +25,7 @@ namespace Ellemex.Framework.UXLibrary {
             private delegate Continuation AdderDelegate(DependencyObject dp, StringBuilder sbPath);
             private static AdderDelegate[] addFuncs = new AdderDelegate[] {
                                                                               AddUserStatisticsId,
-                                                                              AddIUserStatisticsId,
+                                                                              AddUsageStatisticsInfoId,
                                                                               AddCommandId,
                                                                               AddAutomationId,
                                                                               AddDataContext,
@@ -51,12 +51,12 @@ namespace Ellemex.Framework.UXLibrary {
                 return continuation;
 
             }
-            private static Continuation AddIUserStatisticsId(object dp, StringBuilder sbPath) {
+            private static Continuation AddUsageStatisticsInfoId(object source, StringBuilder sbPath) {
                 var continuation = Continuation.Continue;
-                var ui = dp as IUsageStatisticsInfo;
-                if (ui != null) {
+                var info = source as IUsageStatisticsInfo;
+                if (info != null) {
                     sbPath.Append("~");
-                    sbPath.Append(ui.UsageStatisticsId);
+                    sbPath.Append(info.UsageStatisticsId);
                     continuation = Continuation.BreakTotally;
                 }
                 return continuation;
@@ -67,7 +67,7 @@ namespace Ellemex.Framework.UXLibrary {
                 var continuation = Continuation.Continue;
                 var cs = dp as ICommandSource;
                 if (cs != null && cs.Command != null) {
-                    continuation = AddIUserStatisticsId(cs.Command, sbPath);
+                    continuation = AddUsageStatisticsInfoId(cs.Command, sbPath);
                 }
                 return continuation;
             }
@@ -170,12 +170,12 @@ namespace Ellemex.Framework.UXLibrary {
 
             private static StringBuilder GetVisualPath(DependencyObject v, int deepness) {
                 StringBuilder sbPath = new StringBuilder();
-                DependencyObject parent = v;
+                DependencyObject current = v;
                 int count = 0;
-                while (parent != null) {
+                while (current != null) {
                     var continuation = Continuation.Continue;
                     foreach (var func in addFuncs) {
-                        continuation = func(parent, sbPath);
+                        continuation = func(current, sbPath);
                         if (continuation != Continuation.Continue)
                             break;
                     }
@@ -183,12 +183,12 @@ namespace Ellemex.Framework.UXLibrary {
                         break;
 
                     if (continuation == Continuation.Continue)
-                        if ((count == 0) || (GetParent(parent) == null))
-                            AddType(parent, sbPath);
+                        if ((count == 0) || (GetParent(current) == null))
+                            AddType(current, sbPath);
 
                     if (++count > deepness)
                         break;
-                    parent = GetParent(parent);
+                    current = GetParent(current);
                 }
                 return sbPath;
             }

@@ -18,8 +18,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
             get
             {
                 string locPath = string.Format(CultureInfo.InvariantCulture, "pack://application:,,,/{0};Component/{1}", AssemblyName, XamlFile);
-                Uri result = new Uri(locPath);
-                return result;
+                return new Uri(locPath);
             }
         }
 
@@ -34,8 +33,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         protected override ResourceDictionary CreateMyDictionary()
         {
-            SkinResourceDictionary rd = new CompiledXamlSkinResourceDictionary(this);
-            return rd;
+            return new CompiledXamlSkinResourceDictionary(this);
         }
     }//CompiledXamlSkinPart
 

@@ -5,11 +5,10 @@ namespace Ellemex.Framework.UXLibrary.Skins
     internal class CompiledXamlSkinResourceDictionary : SkinResourceDictionary
     {
 
-        public CompiledXamlSkinResourceDictionary(CompiledXamlSkinPart skin)
+        public CompiledXamlSkinResourceDictionary(CompiledXamlSkinPart part)
         {
-            AddOn = skin;
-            Uri uri = skin.PackUri;
-            base.Source = uri ;
+            AddOn = part;
+            base.Source = part.PackUri;
         }
 
     }

@@ -108,13 +108,13 @@ namespace Ellemex.Framework.UXLibrary.Skins
                 //lucent
                 Color lucentColor = namedColor.Color;
                 lucentColor.ScA = 0.0f; // a ... alpha
-                string lc = namedColor.Name.Substring(0, namedColor.Name.Length - 5) + "LucentColor";
-                rd.Add(lc, lucentColor);
+                string lucentKey = namedColor.Name.Substring(0, namedColor.Name.Length - 5) + "LucentColor";
+                rd.Add(lucentKey, lucentColor);
 
                 //brush
                 SolidColorBrush brush = new SolidColorBrush(namedColor.Color);
-                string sb = namedColor.Name.Substring(2, namedColor.Name.Length - 7) + "Brush";
-                rd.Add(sb, brush);
+                string brushKey = namedColor.Name.Substring(2, namedColor.Name.Length - 7) + "Brush";
+                rd.Add(brushKey, brush);
             }
 
 
@@ -158,7 +158,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         protected Color GetHyperlinkColor()
         {
-            Color hyperlink = Color.FromRgb((byte)39, (byte)29, (byte)237);
+            Color hyperlink = Color.FromRgb(39, 29, 237);
             if (IsBackgroundDark)
             {
                 hyperlink = ColorHelper.Brighten(hyperlink, 3);
@@ -168,7 +168,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         protected Color GetHyperlinkFollowedColor()
         {
-            Color hyperlinkF = Color.FromRgb((byte)103, (byte)61, (byte)114);
+            Color hyperlinkF = Color.FromRgb(103, 61, 114);
             if (IsBackgroundDark)
             {
                 hyperlinkF = ColorHelper.Brighten(hyperlinkF, 3);
@@ -178,7 +178,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         protected Color GetHyperlinkMouseOverColor()
         {
-            Color hyperlinkMO = Color.FromRgb((byte)204, (byte)16, (byte)16);
+            Color hyperlinkMO = Color.FromRgb(204, 16, 16);
             if (IsBackgroundDark)
             {
                 hyperlinkMO = ColorHelper.Brighten(hyperlinkMO, 3);

@@ -19,10 +19,10 @@ namespace Ellemex.Framework.UXLibrary.Skins
         /// <summary>
         /// Supplied once by the constructor; every Transform call delegates to it.
         /// </summary>
-        Toolkit.IColorTransformation iColorTransformation;
-        public MediaColorByDrawingColorTransformation(Toolkit.IColorTransformation ict)
+        Toolkit.IColorTransformation transformation;
+        public MediaColorByDrawingColorTransformation(Toolkit.IColorTransformation transformation)
         {
-            iColorTransformation = ict;
+            this.transformation = transformation;
         }
         public Color Transform(Color c)
         {
@@ -32,13 +32,12 @@ namespace Ellemex.Framework.UXLibrary.Skins
             System.Drawing.Color sourceColor = System.Drawing.Color.FromArgb(c.A, c.R, c.G, c.B);
 
             System.Drawing.Color transformedColor =
-              iColorTransformation.Transform(sourceColor);
+              transformation.Transform(sourceColor);
 
-            Color result = Color.FromArgb(transformedColor.A,
-                                          transformedColor.R,
-                                          transformedColor.G,
-                                          transformedColor.B);
-            return result;
+            return Color.FromArgb(transformedColor.A,
+                                  transformedColor.R,
+                                  transformedColor.G,
+                                  transformedColor.B);
         }
     }
 }

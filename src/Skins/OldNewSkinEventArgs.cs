@@ -17,10 +17,10 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         public ResourceDictionary Resources { get; private set; }
 
-        protected OldNewSkinEventArgs(ISkinInfo o, ISkinInfo n, ResourceDictionary rd)
+        protected OldNewSkinEventArgs(ISkinInfo oldSkin, ISkinInfo newSkin, ResourceDictionary rd)
         {
-            OldSkin = o;
-            NewSkin = n;
+            OldSkin = oldSkin;
+            NewSkin = newSkin;
             Resources = rd;
         }
 

@@ -85,8 +85,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
 
         public override string ToString()
         {
-            string ret = rootResources.ToString();
-            return ret;
+            return rootResources.ToString();
         }
 
         /// <summary>

@@ -48,8 +48,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
                 VerifyAccess();
                 // Null only while the constructor's first activation is under way; after that, the
                 // helper substitutes NullSkin for a missing skin.
-                ISkinInfo ret = mySkinnedRd == null ? null : GetCurrentSkin();
-                return ret;
+                return mySkinnedRd == null ? null : GetCurrentSkin();
             }
             internal set
             {
@@ -107,12 +106,12 @@ namespace Ellemex.Framework.UXLibrary.Skins
         /// <summary>
         /// Fires the skin changing event.
         /// </summary>
-        /// <param name="oldSKin">The old skin.</param>
+        /// <param name="oldSkin">The old skin.</param>
         /// <param name="newSkin">The new skin.</param>
         /// <returns>False if skin changing is canceled.</returns>
-        private bool FireSkinChangingEvent(ISkinInfo oldSKin, ISkinInfo newSkin)
+        private bool FireSkinChangingEvent(ISkinInfo oldSkin, ISkinInfo newSkin)
         {
-            SkinChangingEventArgs args = new SkinChangingEventArgs(oldSKin, newSkin, this);
+            SkinChangingEventArgs args = new SkinChangingEventArgs(oldSkin, newSkin, this);
             Skinning.FireSkinChangingEvent(args);
 
             // Cancel is read back after Skinning has run the handlers, so any handler that sets it
@@ -143,8 +142,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
         private bool CheckAccess()
         {
             // Access is granted only when the calling thread's managed ID equals ThreadId.
-            bool ret = ThreadId == System.Threading.Thread.CurrentThread.ManagedThreadId;
-            return ret;
+            return ThreadId == System.Threading.Thread.CurrentThread.ManagedThreadId;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
     {
         internal static ISkinInfo NullSkin = new NullSkin();
         /// <summary>
-        /// dictionary to hold ForwardingDictionaries.
+        /// the skin set for each resource dictionary.
         /// I'm not sure, that this is the actual skin, since activations are messed up, sometimes.
         /// </summary>
         private static Dictionary<WeakReference, ISkinInfo> currentlySetSkins = new Dictionary<WeakReference, ISkinInfo>();
@@ -85,7 +85,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
         /// ACTIVATES the new skin by adding it to <see cref="rd"/>.
         /// </summary>
         /// <param name="skinInfo">The skin info.</param>
-        /// <exception cref="System.ArgumentNullException">rd</exception>
+        /// <exception cref="System.ArgumentNullException">skinInfo</exception>
         /// <exception cref="SkinException">Be careful, that the skin has not been started yet and the exception will be rethrown!</exception>
         /// <exception cref="ArgumentException">skinInfo is not a known type!</exception>
         internal void ActivateSkin(ISkinInfo skinInfo)
@@ -124,7 +124,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
         }
 
         /// <summary>
-        /// Gets the current skin and apropriate org.skin.toolkit.core.skinning.SkinnedResourceDictionaryHelper if searching been succesful.
+        /// Gets the current skin and the resource dictionary that holds it, if searching been succesful.
         /// </summary>
         /// <param name="rd">The RD.</param>
         /// <param name="skinsRd">The SkinsRD.</param>

@@ -119,8 +119,7 @@ namespace Ellemex.Framework.UXLibrary.Skins
         public static ISkinInfo GetLocalSkinAt(FrameworkElement fe)
         {
             SkinnedFrameworkElement wrapper = new SkinnedFrameworkElement(fe);
-            ISkinInfo skin = wrapper.GetOwnSkin();
-            return skin;
+            return wrapper.GetOwnSkin();
         }
 
         /// <summary>
