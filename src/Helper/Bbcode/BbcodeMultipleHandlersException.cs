@@ -33,13 +33,13 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 			handlers = info.GetValue("handlers", typeof(IEnumerable<ITagHandler>)) as IEnumerable<ITagHandler>;
 		}
 
-		public BbcodeMultipleHandlersException(string dummy)
-			: base(dummy)
+		public BbcodeMultipleHandlersException(string message)
+			: base(message)
 		{
 		}
 
-		public BbcodeMultipleHandlersException(string dummy, Exception e)
-			: base(dummy, e)
+		public BbcodeMultipleHandlersException(string message, Exception inner)
+			: base(message, inner)
 		{
 		}
 	}

@@ -15,14 +15,12 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 
 		IEnumerable<Inline> Parse()
 		{
-			var parser = new MixedContentParser(inputStream);
-			return parser.ParseContent();
+			return new MixedContentParser(inputStream).ParseContent();
 		}
 
 		public static IEnumerable<Inline> Parse(string input)
 		{
-			var parser = new BbcodeParser(input);
-			return parser.Parse();
+			return new BbcodeParser(input).Parse();
 		}
 	}
 }

@@ -24,11 +24,11 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 
 		public ITagHandler FindHandler()
 		{
-			var hndlrs = handlers.Where(handler => handler.CanHandle());
-			if (hndlrs.Count() > 1) {
-				throw new BbcodeMultipleHandlersException(hndlrs);
+			var matching = handlers.Where(handler => handler.CanHandle());
+			if (matching.Count() > 1) {
+				throw new BbcodeMultipleHandlersException(matching);
 			}
-			return hndlrs.FirstOrDefault();
+			return matching.FirstOrDefault();
 		}
 
 		public bool IsClosingTag()
@@ -55,12 +55,12 @@ namespace Ellemex.Framework.UXLibrary.Helper.Bbcode
 
 		public static TagHandlers GetDefaultHandlers(BbcodeBuffer inputStream)
 		{
-			var hdlrs = new TagHandlers();
+			var result = new TagHandlers();
 			lock (registeredFactories) {
 				foreach (var factory in registeredFactories)
-					hdlrs.AddHandler(factory.Create(inputStream));
+					result.AddHandler(factory.Create(inputStream));
 			}
-			return hdlrs;
+			return result;
 		}
 	}
 }
